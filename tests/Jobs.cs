@@ -266,6 +266,9 @@ public class Jobs {
 		Assert.Contains ("gui label \"00:39\"", Do ("show"));
 		Do ("key Escape", "wait 3", "key Escape", "wait 1");
 		Assert.Contains ("gui label \"00:38\"", Do ("show"));
+		Do (PauseButton, "tap 640 515", "wait 0.1");
+		Assert.False (GameGUI.isPause);
+		Assert.Contains ("gui label \"00:50\"", Do ("show"));
 		Kill ("enemy2_1");
 		Do (PauseButton, MainMenu);
 		Assert.Equal (5, PlayerPrefs.GetInt ("TotalCash"));
