@@ -311,13 +311,12 @@ public class GameGUI : MonoBehaviour
 			}
 			
 		}
-		// The first wave counts from startTime set in Awake; later waves count from temp. Between
-		// these ranges guiTime keeps its previous value.
+		// The first wave counts from startTime set in Awake; later waves count from temp.
 		if(PlayerPrefs.GetInt("CurrentScore")<10 && PlayerPrefs.GetInt("WavePoints")==1)
         {
             guiTime = Time.time - startTime;
         }
-        else if(PlayerPrefs.GetInt("CurrentScore")>9 && PlayerPrefs.GetInt("WavePoints")>1)
+        else if(PlayerPrefs.GetInt("CurrentScore")>5 && PlayerPrefs.GetInt("WavePoints")>1)
         {
             guiTime = Time.time - temp;
         }

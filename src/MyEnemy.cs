@@ -113,8 +113,9 @@ public class MyEnemy : MonoBehaviour {
 		RaycastHit hitInfo;
 
 		Vector3 fwd = transform.TransformDirection(Vector3.forward);
-		// Any collider ahead counts as a hit; at 0.001 per hit, three seconds remove 0.01.
-		if (Physics.Raycast(raycastPoint.transform.position, fwd, out hitInfo)) {
+		// Only a ray that reaches the player counts as a hit; at 0.001 per hit, three seconds remove
+		// 0.01.
+		if (Physics.Raycast(raycastPoint.transform.position, fwd, out hitInfo) && hitInfo.transform.IsChildOf(Player)) {
 			if (Application.loadedLevel== 4 && guiScript.instance.wavenumber==12) {
 
 				healthslider.value -=0.001f;

@@ -43,10 +43,9 @@ public class ScrollRectSnap : MonoBehaviour {
 
 		if (screens > 0) {
 			points = new float[screens];
-			// With screens set to 1 this divides by zero, so stepSize is infinite and every point
-			// after the first is not a number; at least two screens are needed for real snapping.
+			// One screen takes a step of 1, so its only point is 0.
 			// Example: 4 screens give stepSize 1/3 and points 0, 0.333, 0.667, 1.
-			stepSize = 1.0f / (screens - 1);
+			stepSize = 1.0f / Mathf.Max (screens - 1, 1);
 
 			for (int i = 0; i < screens; i++) {
 				points [i] = i * stepSize;

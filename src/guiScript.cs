@@ -452,7 +452,7 @@ public class guiScript : MonoBehaviour {
 					}
 				}
 				
-			} else if (AS_Bullet.counter == 108) {
+			} else if (AS_Bullet.counter == 108 && textshow) {
 				if (textshow)
 				{
 				newleveltext.text = "New Level Unlocked";
@@ -531,39 +531,39 @@ public class guiScript : MonoBehaviour {
 				enemey_wave8.SetActive (true);
 			}
 		}
-		if (!enemey_wave8.activeInHierarchy) {
+		if (!enemey_wave9.activeInHierarchy) {
 			if (wavenumber == 9) {
-				enemey_wave8.SetActive (true);
+				enemey_wave9.SetActive (true);
 			}
 		}
-		if (!enemey_wave8.activeInHierarchy) {
+		if (!enemey_wave10.activeInHierarchy) {
 			if (wavenumber == 10) {
-				enemey_wave8.SetActive (true);
+				enemey_wave10.SetActive (true);
 			}
 		}
-		if (!enemey_wave8.activeInHierarchy) {
+		if (!enemey_wave11.activeInHierarchy) {
 			if (wavenumber == 11) {
-				enemey_wave8.SetActive (true);
+				enemey_wave11.SetActive (true);
 			}
 		}
-		if (!enemey_wave8.activeInHierarchy) {
+		if (!enemey_wave12.activeInHierarchy) {
 			if (wavenumber == 12) {
-				enemey_wave8.SetActive (true);
+				enemey_wave12.SetActive (true);
 			}
 		}
-		if (!enemey_wave8.activeInHierarchy) {
+		if (!enemey_wave13.activeInHierarchy) {
 			if (wavenumber == 13) {
-				enemey_wave8.SetActive (true);
+				enemey_wave13.SetActive (true);
 			}
 		}
-		if (!enemey_wave8.activeInHierarchy) {
+		if (!enemey_wave14.activeInHierarchy) {
 			if (wavenumber == 14) {
-				enemey_wave8.SetActive (true);
+				enemey_wave14.SetActive (true);
 			}
 		}
-		if (!enemey_wave8.activeInHierarchy) {
+		if (!enemey_wave15.activeInHierarchy) {
 			if (wavenumber == 15) {
-				enemey_wave8.SetActive (true);
+				enemey_wave15.SetActive (true);
 			}
 		}
 	}

@@ -64,8 +64,9 @@ public class levelselection : MonoBehaviour {
 	public void play()
 	{
 		AdsManager.Instance.ShowInterstitial();
-		// If nothing is selected the click only shows the interstitial and nothing else happens.
-		if ((isfirst) || (issecond) || (isthird)) {
+		// If nothing is selected, or the selected level is still locked, the click only shows the
+		// interstitial and nothing else happens.
+		if ((isfirst) || (issecond && PlayerPrefs.GetInt ("level1complete")==1) || (isthird && PlayerPrefs.GetInt ("level2complete")==1)) {
 			levelpanel.SetActive (false);
 			loading.SetActive (true);
 			StartCoroutine (LLevelCoroutine ());
@@ -150,8 +151,7 @@ public class levelselection : MonoBehaviour {
 			Application.LoadLevel (2);
 			
 		} else if (issecond) {
-			// If the previous level is not complete, the coroutine ends without loading a scene,
-			// leaving the loading screen on display.
+			// play() starts this only once the previous level is complete.
 			if(PlayerPrefs.GetInt ("level1complete")==1)
 			{
 				

@@ -86,7 +86,8 @@ public class Jobs {
 		Assert.True (Find ("lockimage2").activeSelf);
 		Do ("click levelselection.level2", "click levelselection.play", "wait 12");
 		Assert.Equal (1, Application.loadedLevel);
-		Assert.True (Find ("loading").activeSelf);
+		Assert.True (Find ("levelpanel").activeSelf);
+		Assert.False (Find ("loading").activeSelf);
 
 		Start ("levelselection", "level1complete=1");
 		Do ("wait 1");
@@ -117,6 +118,13 @@ public class Jobs {
 		Assert.Equal ("unlocked2", Get<Image> ("page2").sprite.name);
 		Assert.Null (Get<Image> ("page3").sprite);
 		Assert.Equal (4, Find ("ScrollRectSnap").GetComponent<AudioSource> ().oneShots.Count);
+
+		Start ("levelselection");
+		Get<ScrollRectSnap> ("ScrollRectSnap").screens = 1;
+		scroll = Get<ScrollRect> ("ScrollRectSnap");
+		Do ("wait 1", "drag 0.4", "wait 3");
+		Assert.Equal (0, scroll.horizontalNormalizedPosition, 3);
+		Assert.Equal (0, Get<ScrollRectSnap> ("ScrollRectSnap").index);
 	}
 
 	[Fact]
@@ -229,7 +237,8 @@ public class Jobs {
 		Do ("wait 6");
 		Assert.True (Find ("levelsucess").activeSelf);
 		Assert.True (Advertisement.Banner.shown);
-		Assert.True (Advertisement.interstitials > 0);
+		Do ("wait 1");
+		Assert.Equal (1, Advertisement.interstitials);
 		Do ("click guiScript.next", "wait 0.1");
 		Assert.False (Find ("lockimage2").activeSelf);
 	}
@@ -247,6 +256,12 @@ public class Jobs {
 		Assert.True (health < 1);
 		Do ("wait 1");
 		Assert.True (Get<Slider> ("healthBar").value < health);
+		var wall = new GameObject ("wall");
+		wall.AddComponent<Collider> ().transform.position = enemy.transform.position * 0.5f;
+		health = Get<Slider> ("healthBar").value;
+		Do ("wait 1");
+		Assert.Equal (health, Get<Slider> ("healthBar").value);
+		Object.Destroy (wall);
 		Kill ("enemy2_2");
 		health = Get<Slider> ("healthBar").value;
 		Do ("wait 1");

@@ -123,6 +123,7 @@ namespace UnityEngine {
 		public const float Infinity = float.PositiveInfinity, Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 		public static float Abs (float f) => Math.Abs (f);
 		public static int Min (int a, int b) => Math.Min (a, b);
+		public static int Max (int a, int b) => Math.Max (a, b);
 		public static float Clamp (float f, float min, float max) => Math.Clamp (f, min, max);
 		public static float Clamp01 (float f) => Clamp (f, 0, 1);
 		public static float Lerp (float a, float b, float t) => a + (b - a) * Clamp01 (t);

@@ -104,6 +104,7 @@ namespace UnityEngine {
 		public Vector3 forward => rotation * Vector3.forward;
 		public void LookAt (Transform target) => rotation = Quaternion.LookRotation (target.position - position);
 		public Vector3 TransformDirection (Vector3 direction) => rotation * direction;
+		public bool IsChildOf (Transform other) => this == other || parent != null && parent.IsChildOf (other);
 	}
 
 	public class RectTransform : Transform {
@@ -177,6 +178,7 @@ namespace UnityEngine {
 		public Collider collider;
 		public Vector3 point;
 		public float distance;
+		public Transform transform => collider.transform;
 	}
 
 	/// <summary>Every collider is a sphere at its transform's position.</summary>
