@@ -242,10 +242,10 @@ public class GameGUI : MonoBehaviour
 		if (isPause)
 		{
 			GUI.DrawTexture(new Rect(
-				(float)(Screen.width*0),
-				(float)(Screen.height*0),
-				(float)(Screen.width*1),
-				(float)(Screen.height*1)), backGround);
+				Screen.width*0,
+				Screen.height*0,
+				Screen.width*1,
+				Screen.height*1), backGround);
 			GUI.DrawTexture( new Rect (Screen.width*.25f, Screen.height*.29f, Screen.width*.5f, Screen.height*.55f), labelPause);
 			if (GUI.Button(new Rect(
 				(Screen.width*0.321f),
@@ -282,10 +282,10 @@ public class GameGUI : MonoBehaviour
 		if(isGameOver)
 		{
 			GUI.DrawTexture(new Rect(
-				(float)(Screen.width*0),
-				(float)(Screen.height*0),
-				(float)(Screen.width*1),
-				(float)(Screen.height*1)), backGround);
+				Screen.width*0,
+				Screen.height*0,
+				Screen.width*1,
+				Screen.height*1), backGround);
 			GUI.DrawTexture( new Rect (Screen.width*.25f, Screen.height*.29f, Screen.width*.5f, Screen.height*.55f), labelGameOver);
 			if (GUI.Button(new Rect(
 				(Screen.width*0.321f),
