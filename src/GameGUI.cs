@@ -34,7 +34,7 @@ public class GameGUI : MonoBehaviour
 	float roundedRestSeconds;
 	float roundedRestSecond;
 
-	float temp;
+	float waveStartTime;
 
 	float PauseStrt,PauseEnd;
 	public static int hitted;
@@ -109,9 +109,9 @@ public class GameGUI : MonoBehaviour
 		if(PlayerPrefs.GetInt("CurrentScore")>5 && PlayerPrefs.GetInt("WavePoints")==1) 
 		{
             progress = 0;
-			// temp marks the wave start for the timer in OnGUI; PauseEnd is cleared because pauses
-			// from the previous wave must not extend this one.
-			temp = Time.time;
+			// OnGUI's timer counts from waveStartTime; PauseEnd is cleared because pauses from the
+			// previous wave must not extend this one.
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds = 60f;
 			wavePoint2.SetActive(true);
@@ -122,7 +122,7 @@ public class GameGUI : MonoBehaviour
 		if(PlayerPrefs.GetInt("CurrentScore")>20 && PlayerPrefs.GetInt("WavePoints")==2)
 		{
             progress = 0;
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds = 70f;
 			wavePoint3.SetActive(true);
@@ -135,7 +135,7 @@ public class GameGUI : MonoBehaviour
 		if(PlayerPrefs.GetInt("CurrentScore")>40 && PlayerPrefs.GetInt("WavePoints")==3)
 		{
             progress = 0;
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds = 70f;
 			wavePoint1.SetActive(true);
@@ -158,7 +158,7 @@ public class GameGUI : MonoBehaviour
 		if(PlayerPrefs.GetInt("CurrentScore")>65 && PlayerPrefs.GetInt("WavePoints")==4)
 		{
             progress = 0;
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds = 80f;
 			wavePoint1.SetActive(true);
@@ -181,7 +181,7 @@ public class GameGUI : MonoBehaviour
 		if(PlayerPrefs.GetInt("CurrentScore")>95 && PlayerPrefs.GetInt("WavePoints")==5)
 		{
             progress = 0;
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds = 160f;
 			wavePoint1.SetActive(true);
@@ -311,14 +311,14 @@ public class GameGUI : MonoBehaviour
 			}
 			
 		}
-		// The first wave counts from startTime set in Awake; later waves count from temp.
+		// The first wave counts from startTime set in Awake; later waves count from waveStartTime.
 		if(PlayerPrefs.GetInt("CurrentScore")<10 && PlayerPrefs.GetInt("WavePoints")==1)
         {
             guiTime = Time.time - startTime;
         }
         else if(PlayerPrefs.GetInt("CurrentScore")>5 && PlayerPrefs.GetInt("WavePoints")>1)
         {
-            guiTime = Time.time - temp;
+            guiTime = Time.time - waveStartTime;
         }
 		
 		// Remaining time is the wave length minus elapsed time plus paused time. With 60 seconds,
