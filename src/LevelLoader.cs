@@ -35,7 +35,7 @@ public class LevelLoader : MonoBehaviour {
 
 			// Only a saved value of 1 to 10 drains the bar; any other value keeps loadingFill at
 			// 100 and the loop never ends.
-			if (PlayerPrefs.GetInt("playerrhit")==1f) {
+			if (PlayerPrefs.GetInt("playerrhit")==1) {
 
 				loadingFill-=1;
 			}
