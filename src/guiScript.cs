@@ -49,8 +49,7 @@ public class guiScript : MonoBehaviour {
 		textshow = true;
 		reset = true;
 		isfailads = true;
-		AudioSource source = GetComponent<AudioSource> ();
-		source.Play ();
+		GetComponent<AudioSource> ().Play ();
 		instance = this;
 
 		// Time.timeScale is static and carries over between scene loads, so it is set back to 1

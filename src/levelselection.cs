@@ -34,8 +34,7 @@ public class levelselection : MonoBehaviour {
 		AdsManager.Instance.ShowBannerAtTop();
 		lockimage2.SetActive (true);
 		lockimage3.SetActive (true);
-		AudioSource source = GetComponent<AudioSource> ();
-		source.Play ();
+		GetComponent<AudioSource> ().Play ();
 		
 		levelimage1.SetActive (true);
 		levelimage2.SetActive (true);

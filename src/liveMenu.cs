@@ -15,8 +15,7 @@ public class liveMenu : MonoBehaviour {
 
 		AdsManager.Instance.ShowBannerAtTop();
 		Screen.sleepTimeout = -1;
-		AudioSource source = GetComponent<AudioSource>();
-		source.Play();
+		GetComponent<AudioSource>().Play();
 		quitmenu.SetActive (false);
 	}
 	
