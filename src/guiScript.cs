@@ -43,8 +43,7 @@ public class guiScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		AdsManager.Instance.HideBanner();
-		// -1 matches SleepTimeout.NeverSleep, which keeps the screen on during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		totatenemies = 2;
 		textshow = true;
 		reset = true;

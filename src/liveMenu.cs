@@ -14,7 +14,7 @@ public class liveMenu : MonoBehaviour {
 	void Start () {
 
 		AdsManager.Instance.ShowBannerAtTop();
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		GetComponent<AudioSource>().Play();
 		quitmenu.SetActive (false);
 	}

@@ -182,6 +182,10 @@ namespace UnityEngine {
 		public static int width = 1280, height = 720, sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public static class Application {
 		public static int loadedLevel;
 		public static string url;
