@@ -36,7 +36,7 @@ public class GameGUI : MonoBehaviour
 
 	float waveStartTime;
 
-	float PauseStrt,PauseEnd;
+	float PauseStrt,PausedTime;
 	public static int hitted;
 	private int total;
 
@@ -101,7 +101,7 @@ public class GameGUI : MonoBehaviour
 				isPause = false;
 				// Adds this pause's length to the running total, so several pauses in one wave
 				// accumulate.
-				PauseEnd = Time.time - PauseStrt + PauseEnd;
+				PausedTime = Time.time - PauseStrt + PausedTime;
 			}
 		}
 		// Each wave block checks the stored WavePoints value and then increments it, so every
@@ -109,10 +109,10 @@ public class GameGUI : MonoBehaviour
 		if(PlayerPrefs.GetInt("CurrentScore")>5 && PlayerPrefs.GetInt("WavePoints")==1) 
 		{
             progress = 0;
-			// OnGUI's timer counts from waveStartTime; PauseEnd is cleared because pauses from the
+			// OnGUI's timer counts from waveStartTime; PausedTime is cleared because pauses from the
 			// previous wave must not extend this one.
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds = 60f;
 			wavePoint2.SetActive(true);
 			wavePoint1.SetActive (false);
@@ -123,7 +123,7 @@ public class GameGUI : MonoBehaviour
 		{
             progress = 0;
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds = 70f;
 			wavePoint3.SetActive(true);
 			wavePoint2.SetActive (false);
@@ -136,7 +136,7 @@ public class GameGUI : MonoBehaviour
 		{
             progress = 0;
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds = 70f;
 			wavePoint1.SetActive(true);
 			wavePoint2.SetActive(true);
@@ -159,7 +159,7 @@ public class GameGUI : MonoBehaviour
 		{
             progress = 0;
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds = 80f;
 			wavePoint1.SetActive(true);
 			wavePoint3.SetActive(true);
@@ -182,7 +182,7 @@ public class GameGUI : MonoBehaviour
 		{
             progress = 0;
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds = 160f;
 			wavePoint1.SetActive(true);
 			wavePoint2.SetActive(true);
@@ -254,7 +254,7 @@ public class GameGUI : MonoBehaviour
 				(Screen.height*0.135f)),string.Empty, resumeB))
 			{
 				isPause = false;
-				PauseEnd = Time.time - PauseStrt + PauseEnd;
+				PausedTime = Time.time - PauseStrt + PausedTime;
 			}
 			if (GUI.Button(new Rect(
 				(Screen.width*0.425f),
@@ -323,7 +323,7 @@ public class GameGUI : MonoBehaviour
 		
 		// Remaining time is the wave length minus elapsed time plus paused time. With 60 seconds,
 		// 25 elapsed and 5 paused, 40 seconds remain.
-		restSeconds = countDownSeconds - guiTime + PauseEnd;
+		restSeconds = countDownSeconds - guiTime + PausedTime;
 		// Rounding up keeps the display from reaching 00:00 while part of a second is still left,
 		// for example 0.3 seconds shows as 00:01.
 		roundedRestSeconds = Mathf.CeilToInt(restSeconds);
