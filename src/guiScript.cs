@@ -451,12 +451,9 @@ public class guiScript : MonoBehaviour {
 				}
 				
 			} else if (AS_Bullet.counter == 108 && textshow) {
-				if (textshow)
-				{
 				newleveltext.text = "New Level Unlocked";
 				Invoke("leveltxt",4);
 				textshow = false;
-				}
 				Invoke("missioncomplete",6);
 				playerpause.SetActive(false);
 				enemiestext.SetActive(false);
